@@ -109,14 +109,12 @@ public static class Esimerkki
         }
     }
 
-    static int Maara<T>() => Maailma.objektit.Count(o => o.GetComponent<T>() != null);
-
     public static string Tila()
     {
         var p = pelaaja.transform.position;
         var k = Camera.main.transform.position;
         var h = GameManager.Instanssi;
         return $"t={Maailma.kello:F2} pelaaja=({p.x:F2}, {p.y:F2}) flipX={pelaaja.GetComponent<SpriteRenderer>().flipX} "
-            + $"elamat={h.elamatTeksti.text} aika={h.aikaTeksti.text} kaynnissa={GameManager.peliKaynnissa} ankat={Maara<AnkkaVihollinen>()} roiskeet={Maara<VeriRoiske>()} kamera=({k.x:F2}, {k.y:F2}) tausta={tausta.transform.position.x:F2}";
+            + $"elamat={h.elamatTeksti.text} aika={h.aikaTeksti.text} kaynnissa={GameManager.peliKaynnissa} ankat={Maailma.Kaikki<AnkkaVihollinen>().Count()} roiskeet={Maailma.Kaikki<VeriRoiske>().Count()} kamera=({k.x:F2}, {k.y:F2}) tausta={tausta.transform.position.x:F2}";
     }
 }
