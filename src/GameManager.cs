@@ -53,6 +53,10 @@ public class GameManager : MonoBehaviour
 
     public void PelinLopetus()
     {
+        if(!peliKaynnissa)
+        {
+            return;
+        }
         GameObject r = Instantiate(isoVeri, pelaaja.position, Quaternion.identity);
         r.transform.Translate(Vector3.back);
         pelaaja.gameObject.GetComponent<SpriteRenderer>().enabled = false;

@@ -55,7 +55,7 @@ public class PelaajanLiikkuminen : MonoBehaviour
                 rb.AddForce(Vector2.down * 100f);
                 nykaisi = true;
             }
-            // This fires every frame while below y -6, so the end sequence can run more than once.
+            // Below y -6 the round ends; PelinLopetus runs only once.
             if (transform.position.y < -6)
             {
                 GameManager.Instanssi.PelinLopetus();

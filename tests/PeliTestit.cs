@@ -42,7 +42,8 @@ public class PeliTestit
         H.LisaaElamia(2);
         Assert.Contains("elamat=5", Aja("0"));
         H.VahennaElamia(6);
-        Assert.Contains("elamat=0 aika=60 kaynnissa=False", Aja("0"));
+        H.VahennaElamia(1);
+        Assert.Contains("elamat=0 aika=60 kaynnissa=False ankat=0 roiskeet=1", Aja("0"));
     }
 
     [Fact]
